@@ -78,10 +78,7 @@ namespace Shell.NET.Translate {
         /// </value>
         protected override string[] UsageLines {
             get {
-                string[] usageLines = {
-                                          "usage: Translate [options] string1 string2"
-                                      };
-                return usageLines;
+                return(new string[] { "usage: Translate [options] string1 string2" });
             }
         }
 
