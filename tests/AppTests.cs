@@ -5,7 +5,7 @@ using LR.IO;
 using Shell.NET.Translate;
 using Xunit;
 
-// The sample in src/NamespaceDoc.cs, as written; the tests run the jobs through it.
+// The sample in src/NamespaceDoc.cs, as written; the tests run through it.
 class MyTranslate: App {
     string MyCmd() { return CmdName; }
     [STAThread]
@@ -38,7 +38,7 @@ public class AppTests {
     [InlineData("aB c", "ac", "--complement", "--delete", "a-z", "x")]
     [InlineData("a-b", "b", "-d", "--", "-a", "x")]
     [InlineData("a-b", "axb", "-", "x")]
-    public void Jobs(string input, string expected, params string[] args) {
+    public void CopiesInputWithOptions(string input, string expected, params string[] args) {
         Assert.Equal((0, expected, ""), Run(new StringReader(input), args));
     }
 
